@@ -10,7 +10,7 @@ namespace KNmGcreaWCF
     using System.ServiceModel;
     using KNmGcreaBD.ServiceReference;
 
-    [ServiceBehavior(InstanceContextMode = InstanceContextMode.PerSession, ConcurrencyMode = ConcurrencyMode.Single)]
+    [ServiceBehavior(InstanceContextMode = InstanceContextMode.PerSession, IncludeExceptionDetailInFaults = true)]
     public class AppServerService : IAppServerService
     {
         public static readonly Dictionary<string, List<object>> Providers = new Dictionary<string, List<object>>();
@@ -66,6 +66,7 @@ namespace KNmGcreaWCF
             Print("AS_GetRecords", ProviderName, Count, Options, CommandText, Params, OwnerData);
             object[] rows = Provider(ProviderName).Take(Count > 0 ? Count : int.MaxValue).ToArray();
             RecsOut = rows.Length;
+            OwnerData = CommandText;
             return rows;
         }
 
