@@ -13,7 +13,7 @@ namespace KNmGcreaWCF
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.PerSession, IncludeExceptionDetailInFaults = true)]
     public class AppServerService : IAppServerService
     {
-        public static readonly Dictionary<string, List<object>> Providers = new Dictionary<string, List<object>>();
+        private static readonly Dictionary<string, List<object>> Providers = new Dictionary<string, List<object>>();
         public static readonly List<string> Salidas = new List<string>();
 
         private string user;
