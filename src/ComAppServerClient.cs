@@ -120,11 +120,10 @@ namespace KNmGcreaBD
                 object result = com.AS_ApplyUpdates(ProviderName, Delta, MaxErrors, out ErrorCount, ref OwnerData);
                 return (result != null) ? result : System.DBNull.Value;
             }
-            catch (System.TimeoutException)
+            catch (System.TimeoutException e)
             {
                 InicializaServer();
-                object result = com.AS_ApplyUpdates(ProviderName, Delta, MaxErrors, out ErrorCount, ref OwnerData);
-                return (result != null) ? result : System.DBNull.Value;
+                throw new System.Runtime.InteropServices.COMException(e.GetType().FullName + Message);
             }
             catch (System.Exception e)
             {
@@ -540,14 +539,10 @@ namespace KNmGcreaBD
                 pDataOUT = vDataOUT;
                 return result;
             }
-            catch (System.TimeoutException)
+            catch (System.TimeoutException e)
             {
                 InicializaServer();
-                object[] vDataIN = (object[])pDataIN;
-                object[] vDataOUT;
-                int result = com.EjecutarSQL(vDataIN, out vDataOUT, out pStError);
-                pDataOUT = vDataOUT;
-                return result;
+                throw new System.Runtime.InteropServices.COMException(e.GetType().FullName + "  " + Message);
             }
             catch (System.Exception e)
             {
@@ -558,7 +553,7 @@ namespace KNmGcreaBD
         private void InicializaServer()
         {
             Set_Appserver(g_valueA, g_valueB);
-            if (ProgramLogin(g_data_in, out g_data_out, out g_Txterror) == 1)
+            if (ProgramLogin(g_data_in, out g_data_out, out g_Txterror) == 1 || g_data_out is int)
             {
                 throw new System.Runtime.InteropServices.COMException(g_Txterror);
             }

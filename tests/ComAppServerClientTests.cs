@@ -3,6 +3,9 @@ namespace KNmGcreaBD.Tests
     using System;
     using System.Runtime.InteropServices;
     using System.ServiceModel;
+    using System.ServiceModel.Channels;
+    using System.ServiceModel.Description;
+    using System.ServiceModel.Dispatcher;
     using KNmGcreaBD.ServiceReference;
     using KNmGcreaWCF;
     using Xunit;
@@ -15,6 +18,7 @@ namespace KNmGcreaBD.Tests
 
         private ServiceHost host;
         private readonly ComAppServerClient client = new ComAppServerClient();
+        private readonly LoseReply loseReply = new LoseReply();
 
         public ComAppServerClientTests()
         {
@@ -30,8 +34,36 @@ namespace KNmGcreaBD.Tests
         private void StartServer()
         {
             host = new ServiceHost(typeof(AppServerService));
-            KactusDiscovery.KnownTypesBehavior.Apply(host.AddServiceEndpoint(typeof(IAppServerService), new NetTcpBinding(SecurityMode.None), Address));
+            ServiceEndpoint endpoint = host.AddServiceEndpoint(typeof(IAppServerService), new NetTcpBinding(SecurityMode.None), Address);
+            KactusDiscovery.KnownTypesBehavior.Apply(endpoint);
+            endpoint.Behaviors.Add(loseReply);
             host.Open();
+        }
+
+        // Counts the requests of one operation, and aborts the session before the first one's reply is sent.
+        private class LoseReply : IEndpointBehavior, IDispatchMessageInspector
+        {
+            public string Operation;
+            public int Received;
+
+            public object AfterReceiveRequest(ref Message request, IClientChannel channel, InstanceContext instanceContext)
+            {
+                return request.Headers.Action == "http://kactus/IKNmGcreaWCF/" + Operation && Received++ == 0 ? this : null;
+            }
+
+            public void BeforeSendReply(ref Message reply, object correlationState)
+            {
+                if (correlationState != null) OperationContext.Current.Channel.Abort();
+            }
+
+            public void ApplyDispatchBehavior(ServiceEndpoint endpoint, EndpointDispatcher endpointDispatcher)
+            {
+                endpointDispatcher.DispatchRuntime.MessageInspectors.Add(this);
+            }
+
+            public void AddBindingParameters(ServiceEndpoint endpoint, BindingParameterCollection bindingParameters) { }
+            public void ApplyClientBehavior(ServiceEndpoint endpoint, ClientRuntime clientRuntime) { }
+            public void Validate(ServiceEndpoint endpoint) { }
         }
 
         private int Login(string user)
@@ -95,6 +127,10 @@ namespace KNmGcreaBD.Tests
             appServer.AS_Execute("escritura", "CONTAR", ref executeParams, ref ownerData);
             Assert.Equal(1, executeParams);
             Assert.Equal("CONTAR", ownerData);
+
+            loseReply.Operation = "AS_ApplyUpdates";
+            Assert.Throws<COMException>(() => appServer.AS_ApplyUpdates("escritura", new object[] { new object[] { 2 } }, 0, out errorCount, ref ownerData));
+            Assert.Equal(1, loseReply.Received);
         }
 
         [Fact]
@@ -156,6 +192,10 @@ namespace KNmGcreaBD.Tests
             Assert.Equal(1, client.EjecutarSQL(new object[] { "SELECT 1" }, out dataOut, out error));
             Assert.Equal(new object[] { null, "ana", "SELECT 1" }, dataOut);
             Assert.Equal("", error);
+
+            loseReply.Operation = "EjecutarSQL";
+            Assert.Throws<COMException>(() => client.EjecutarSQL(new object[] { "INSERT" }, out dataOut, out error));
+            Assert.Equal(1, loseReply.Received);
         }
 
         [Fact]
@@ -166,6 +206,7 @@ namespace KNmGcreaBD.Tests
             Login("ana");
             host.Abort();
             StartServer();
+            Assert.Throws<COMException>(() => client.EjecutarSQL(new object[] { "SELECT 1" }, out dataOut, out error));
             Assert.Equal(1, client.EjecutarSQL(new object[] { "SELECT 1" }, out dataOut, out error));
             Assert.Equal("ana", ((object[])dataOut)[1]);
 
