@@ -139,7 +139,7 @@ namespace KNmGcreaBD
 
             object[] vParams;
 
-            if (Params is object[] && !(Params is System.DBNull))
+            if (Params is object[])
             {
                 vParams = (object[])Params;
             }
@@ -573,14 +573,13 @@ namespace KNmGcreaBD
         {
             if (com != null)
             {
-                if (((System.ServiceModel.IClientChannel)(com)).State == System.ServiceModel.CommunicationState.Faulted)
+                if (((System.ServiceModel.IClientChannel)com).State == System.ServiceModel.CommunicationState.Faulted)
                 {
-                    ((System.ServiceModel.IClientChannel)(com)).Abort();
+                    ((System.ServiceModel.IClientChannel)com).Abort();
                 }
                 else
                 {
-
-                    ((System.ServiceModel.ICommunicationObject)((System.ServiceModel.IClientChannel)(com))).Close();
+                    ((System.ServiceModel.IClientChannel)com).Close();
                 }
             }
         }
