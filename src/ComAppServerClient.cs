@@ -151,8 +151,7 @@ namespace KNmGcreaBD
 
             try
             {
-                object result;
-                result = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref vParams, ref OwnerData);
+                object result = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref vParams, ref OwnerData);
                 Params = "";
                 return result;
             }
@@ -393,8 +392,7 @@ namespace KNmGcreaBD
         {
             try
             {
-                DateTime result = com.BuscarFechaServidor();
-                return result;
+                return com.BuscarFechaServidor();
             }
             catch (System.ServiceModel.FaultException e)
             {
@@ -470,8 +468,7 @@ namespace KNmGcreaBD
             try
             {
                 object[] vDataIN = (object[])pDataIN;
-                int result = com.GenerarRMT(vDataIN);
-                return result;
+                return com.GenerarRMT(vDataIN);
             }
             catch (System.ServiceModel.FaultException e)
             {
