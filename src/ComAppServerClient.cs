@@ -100,8 +100,8 @@ namespace KNmGcreaBD
         private Object g_data_in;
         private Object g_data_out;
         private string g_Txterror;
-        private string g_valueA;
-        private string g_valueB;
+        private string g_endpointConfigurationName;
+        private string g_remoteAddress;
 
         public object AS_ApplyUpdates(string ProviderName, object Delta, int MaxErrors, out int ErrorCount, ref object OwnerData)
         {
@@ -549,7 +549,7 @@ namespace KNmGcreaBD
 
         private void InicializaServer()
         {
-            Set_Appserver(g_valueA, g_valueB);
+            Set_Appserver(g_endpointConfigurationName, g_remoteAddress);
             if (ProgramLogin(g_data_in, out g_data_out, out g_Txterror) == 1 || g_data_out is int)
             {
                 throw new System.Runtime.InteropServices.COMException(g_Txterror);
@@ -558,8 +558,8 @@ namespace KNmGcreaBD
 
         public void Set_Appserver(string valueA, string valueB)
         {
-            g_valueA = valueA;
-            g_valueB = valueB;
+            g_endpointConfigurationName = valueA;
+            g_remoteAddress = valueB;
             com = new KactusDiscovery.ServiceWrapper<ServiceReference.IAppServerService>(valueA, valueB).Channel;
         }
 

@@ -11,10 +11,9 @@ namespace KactusDiscovery
     {
         public T Channel { get; private set; }
 
-        // valueA: name of the client endpoint configuration in the calling program's .config; valueB: the service's address.
-        public ServiceWrapper(string valueA, string valueB)
+        public ServiceWrapper(string endpointConfigurationName, string remoteAddress)
         {
-            ChannelFactory<T> factory = new ChannelFactory<T>(valueA, new EndpointAddress(valueB));
+            ChannelFactory<T> factory = new ChannelFactory<T>(endpointConfigurationName, new EndpointAddress(remoteAddress));
             KnownTypesBehavior.Apply(factory.Endpoint);
             Channel = factory.CreateChannel();
         }
