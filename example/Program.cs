@@ -1,4 +1,4 @@
-// Plays the COM client program: uses ComAppServerClient through its COM interfaces, runs each job once
+// Plays the COM client program: uses ComAppServerClient through its COM interfaces, makes each call once
 // and prints what came back. Arguments: the client endpoint configuration name and the server's address.
 namespace Example
 {
