@@ -2,6 +2,7 @@ namespace KNmGcreaBD.Tests
 {
     using System;
     using System.Runtime.InteropServices;
+    using System.Threading;
     using System.ServiceModel;
     using System.ServiceModel.Channels;
     using System.ServiceModel.Description;
@@ -18,7 +19,7 @@ namespace KNmGcreaBD.Tests
 
         private ServiceHost host;
         private readonly ComAppServerClient client = new ComAppServerClient();
-        private readonly LoseReply loseReply = new LoseReply();
+        private readonly LateReply lateReply = new LateReply();
 
         public ComAppServerClientTests()
         {
@@ -28,7 +29,7 @@ namespace KNmGcreaBD.Tests
         public void Dispose()
         {
             client.Dispose();
-            host.Abort();
+            host.Close();
         }
 
         private void StartServer()
@@ -36,12 +37,12 @@ namespace KNmGcreaBD.Tests
             host = new ServiceHost(typeof(AppServerService));
             ServiceEndpoint endpoint = host.AddServiceEndpoint(typeof(IAppServerService), new NetTcpBinding(SecurityMode.None), Address);
             KactusDiscovery.KnownTypesBehavior.Apply(endpoint);
-            endpoint.Behaviors.Add(loseReply);
+            endpoint.Behaviors.Add(lateReply);
             host.Open();
         }
 
-        // Counts the requests of one operation, and aborts the session before the first one's reply is sent.
-        private class LoseReply : IEndpointBehavior, IDispatchMessageInspector
+        // Counts the requests of one operation, and holds the first one's reply past the client's sendTimeout (App.config).
+        private class LateReply : IEndpointBehavior, IDispatchMessageInspector
         {
             public string Operation;
             public int Received;
@@ -53,7 +54,7 @@ namespace KNmGcreaBD.Tests
 
             public void BeforeSendReply(ref Message reply, object correlationState)
             {
-                if (correlationState != null) OperationContext.Current.Channel.Abort();
+                if (correlationState != null) Thread.Sleep(TimeSpan.FromSeconds(3));
             }
 
             public void ApplyDispatchBehavior(ServiceEndpoint endpoint, EndpointDispatcher endpointDispatcher)
@@ -128,9 +129,9 @@ namespace KNmGcreaBD.Tests
             Assert.Equal(1, executeParams);
             Assert.Equal("CONTAR", ownerData);
 
-            loseReply.Operation = "AS_ApplyUpdates";
+            lateReply.Operation = "AS_ApplyUpdates";
             Assert.Throws<COMException>(() => appServer.AS_ApplyUpdates("escritura", new object[] { new object[] { 2 } }, 0, out errorCount, ref ownerData));
-            Assert.Equal(1, loseReply.Received);
+            Assert.Equal(1, lateReply.Received);
         }
 
         [Fact]
@@ -193,9 +194,9 @@ namespace KNmGcreaBD.Tests
             Assert.Equal(new object[] { null, "ana", "SELECT 1" }, dataOut);
             Assert.Equal("", error);
 
-            loseReply.Operation = "EjecutarSQL";
+            lateReply.Operation = "EjecutarSQL";
             Assert.Throws<COMException>(() => client.EjecutarSQL(new object[] { "INSERT" }, out dataOut, out error));
-            Assert.Equal(1, loseReply.Received);
+            Assert.Equal(1, lateReply.Received);
         }
 
         [Fact]
@@ -204,18 +205,18 @@ namespace KNmGcreaBD.Tests
             object dataOut;
             string error;
             Login("ana");
-            host.Abort();
+            host.Close();
             StartServer();
             Assert.Throws<COMException>(() => client.EjecutarSQL(new object[] { "SELECT 1" }, out dataOut, out error));
             Assert.Equal(1, client.EjecutarSQL(new object[] { "SELECT 1" }, out dataOut, out error));
             Assert.Equal("ana", ((object[])dataOut)[1]);
 
             Login("");
-            host.Abort();
+            host.Close();
             StartServer();
             Assert.Equal("Usuario no informado", Assert.Throws<COMException>(() => client.EjecutarSQL(new object[] { "SELECT 1" }, out dataOut, out error)).Message);
 
-            host.Abort();
+            host.Close();
             Assert.Equal(0, client.ProgramLogin(new object[] { "ana" }, out dataOut, out error));
             Assert.NotEmpty(error);
         }
@@ -236,7 +237,7 @@ namespace KNmGcreaBD.Tests
             Assert.Throws<COMException>(() => client.GenerarRMT(new object[0]));
 
             Login("ana");
-            host.Abort();
+            host.Close();
             Assert.Throws<COMException>(() => client.GenerarRMT(new object[0]));
             client.Dispose();
         }
