@@ -2,11 +2,11 @@ namespace KNmGcreaBD.Tests
 {
     using System;
     using System.Runtime.InteropServices;
-    using System.Threading;
     using System.ServiceModel;
     using System.ServiceModel.Channels;
     using System.ServiceModel.Description;
     using System.ServiceModel.Dispatcher;
+    using System.Threading;
     using KNmGcreaBD.ServiceReference;
     using KNmGcreaWCF;
     using Xunit;
